@@ -71,9 +71,7 @@ public class ShowNum : MonoBehaviour {
 			{
 				spNum [i].spriteName = str [i].ToString();
 				spNum [i].gameObject.SetActive (true);
-				// Only currentNum is read back while isSet is true, so these entries are not used
-				// as digits.
-				singleNum [i] = num;
+				singleNum [i] = str [i] - '0';
 			}
 			inDex = str.Length;
 		}

@@ -201,7 +201,7 @@ public class UIZhuanPan : MonoBehaviour {
 		}
 	}
 
-	void Disable()
+	void OnDisable()
 	{
 		SetTimeScale (1f);
 	}
