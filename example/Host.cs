@@ -115,7 +115,8 @@ public class Host
 	public void Command(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		switch (words.Length == 0 ? "" : words[0])
+		string command = words.Length == 0 ? "" : words[0];
+		switch (command)
 		{
 			case "sure": Game.OnClickSure(); break;
 			case "back": Game.OnClickBackSpace(); break;
@@ -135,7 +136,7 @@ public class Host
 				break;
 			default:
 				int digit;
-				if (words[0].Length != 1 || !int.TryParse(words[0], out digit))
+				if (command.Length != 1 || !int.TryParse(command, out digit))
 				{
 					throw new FormatException("commands: " + Commands);
 				}

@@ -23,6 +23,11 @@ public class GameTests
 		return Host.Shown(host.Game.lbInput);
 	}
 
+	static IOrderedEnumerable<string> Messages(MainLogic game)
+	{
+		return game.lbMsg.Select(label => label.text).Where(text => text != null).OrderBy(text => text);
+	}
+
 	// The jobs
 
 	[Fact]
@@ -141,7 +146,7 @@ public class GameTests
 		Assert.Equal("UI_JieSuan_0" + (type + 1) + "_ziti", game.spJieSuanWenZi.spriteName);
 		Assert.Equal("drink" + type, host.Sound.jsac.clip.name);
 		string[] messages = new[] { ConstString.Change, ConstString.TwoGlass, ConstString.OneGlass, ConstString.Zero }[type];
-		Assert.Equal(messages.OrderBy(text => text), game.lbMsg.Select(label => label.text).Where(text => text != null).OrderBy(text => text));
+		Assert.Equal(messages.OrderBy(text => text), Messages(game));
 		Assert.Equal(0.2f, host.Wheel.widZhuanPan.alpha);
 		Assert.Equal(1f, Time.timeScale);
 	}
@@ -157,7 +162,7 @@ public class GameTests
 	public void OpenHeUIShowsTheOneGlassSettlement()
 	{
 		MainLogic game = Play("he").Game;
-		Assert.Equal(ConstString.OneGlass.OrderBy(text => text), game.lbMsg.Select(label => label.text).Where(text => text != null).OrderBy(text => text));
+		Assert.Equal(ConstString.OneGlass.OrderBy(text => text), Messages(game));
 		Assert.Equal(0.2f, game.HeBGWidget.alpha);
 		Assert.True(game.goJieSuan.activeSelf);
 		Assert.Equal("UI_JieSuan_03", game.spJieSuanTouXiang.spriteName);
