@@ -135,8 +135,8 @@ public class MainLogic : MonoBehaviour {
 		else 
 		{
 			currentNum = lbInput.CurrentNum;
-			//是否有按输入键
-			if(currentNum<=0)
+			//是否有按输入键，且在1到99之间
+			if(currentNum<=0 || currentNum>=100)
 			{
 				return;
 			}

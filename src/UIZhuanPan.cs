@@ -31,7 +31,7 @@ public class UIZhuanPan : MonoBehaviour {
 		ResetSprite ();     // 重置转盘图片
 		// 重置数据
 		widZhuanPan.alpha = 1f;
-		transform.localRotation = new Quaternion (0f, 0f, 0f, 0f);
+		transform.localRotation = Quaternion.identity;
 		mBoxCollider.enabled = true;
 		TR.enabled = false;
 		isTruning = false;
@@ -91,10 +91,10 @@ public class UIZhuanPan : MonoBehaviour {
 				{
 					if (Input.mousePosition.y > Screen.height / 2f - 30) 
 					{
-						RotateItem (tt);
+						RotateItem (-tt);
 					} else 
 					{
-						RotateItem (-tt);
+						RotateItem (tt);
 					}
 				}
 			}
