@@ -23,7 +23,7 @@ public class SoundMgr : MonoBehaviour {
 	public void PlaySound(Enum_Sound type)   // 播放声音
 	{
 		//加载声音   Audio在Resoureces的路径  
-		AudioClip clip = (AudioClip)Resources.Load("Sound/laugh" + (int)type) as AudioClip;  //通过AudioClip类创建一个clip实例
+		AudioClip clip = Resources.Load("Sound/laugh" + (int)type) as AudioClip;  //通过AudioClip类创建一个clip实例
 		Debug.Log ((int)type);
 		if (clip != null) 
 		{
@@ -37,7 +37,7 @@ public class SoundMgr : MonoBehaviour {
 	public void PlayJieSuanSound(Enum_RandomResult type)   // 播放声音
 	{
 		//加载声音   Audio在Resoureces的路径  
-		AudioClip clip = (AudioClip)Resources.Load("Sound/drink" + (int)type) as AudioClip;  //通过AudioClip类创建一个clip实例
+		AudioClip clip = Resources.Load("Sound/drink" + (int)type) as AudioClip;  //通过AudioClip类创建一个clip实例
 		// If no clip exists for the result, nothing plays and the previous clip is kept.
 		if (clip != null) 
 		{

@@ -122,8 +122,7 @@ public class UIZhuanPan : MonoBehaviour {
 			time+=Time.deltaTime;    // 自加
 			// Time.deltaTime is scaled, so as timeScale falls, time grows more slowly and the stop
 			// is eased.
-			float dic = Mathf.Lerp(1f,0f,time);    // 根据时间UPDATE世界比例
-			SetTimeScale(dic);   // 设置世界比例
+			SetTimeScale(Mathf.Lerp(1f,0f,time));    // 根据时间UPDATE世界比例
 		}
 		// Reaching near-zero time scale is the only signal that the spin has ended.
 		if (Time.timeScale < 0.0001f) // 当转盘转完后、并且时间比例被设为0
