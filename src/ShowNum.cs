@@ -106,7 +106,7 @@ public class ShowNum : MonoBehaviour {
 		if (dex > 0) 
 		{
 			// Each extra visible digit shifts the display 10 units left. Three digits give x - 20.
-			base.transform.localPosition = new Vector3 (mTrans.x - 10 * (dex - 1), mTrans.y, 0);
+			transform.localPosition = new Vector3 (mTrans.x - 10 * (dex - 1), mTrans.y, 0);
 		}
 	}
 
@@ -124,7 +124,7 @@ public class ShowNum : MonoBehaviour {
 		{
 			singleNum [i] = 0;
 		}
-		base.transform.localPosition = mTrans;
+		transform.localPosition = mTrans;
 		inDex = 0;
 		isSet = false;
 	}
@@ -139,7 +139,7 @@ public class ShowNum : MonoBehaviour {
 		// The home position is captured only once, and only while it is still zero.
 		if (mTrans == Vector3.zero) 
 		{
-			mTrans = base.gameObject.transform.localPosition;
+			mTrans = transform.localPosition;
 		}
 		hasInit = true;
 	}
