@@ -101,7 +101,7 @@ public class UIZhuanPan : MonoBehaviour {
 		}
 	}
 
-	void RotateItem(float fff)
+	void RotateItem(float dragAmount)
 	{
 		StartCoroutine("PlaySound");  // 开一个协程每0.02秒执行一次播放声音
 		TR.enabled = true;
@@ -109,7 +109,7 @@ public class UIZhuanPan : MonoBehaviour {
 		TR.from = Vector3.zero;  // 设置初始位置
 		// Random.Range with ints excludes the top, so this is 1080 to 1679 degrees per unit of
 		// drag.
-		TR.to = new Vector3(0f, 0f, Random.Range(1080, 1680) * fff);   // 随机转动角度
+		TR.to = new Vector3(0f, 0f, Random.Range(1080, 1680) * dragAmount);   // 随机转动角度
 		TR.PlayForward();  // 开始旋转
 		isTruning = true;  // 设置旋转开启
 		mBoxCollider.enabled = false;  // 关闭碰撞体
