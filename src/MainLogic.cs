@@ -96,13 +96,13 @@ public class MainLogic : MonoBehaviour {
 	//点击“确定”按钮
 	public void OnClickSure()
 	{
-		int currentNum = -1;
+		int currentNum = CONST_FALSE;
 		if (isInGame) 
 		{
 			//拿出玩家输入的值
 			currentNum = lbInput.CurrentNum;
 			//如果是-1那无效，忽略
-			if (currentNum == -1) 
+			if (currentNum == CONST_FALSE) 
 			{
 				return;
 			}
@@ -348,7 +348,7 @@ public class MainLogic : MonoBehaviour {
 		int[] mTemp = new int[msg.Length];
 		for (int k = 0; k < mTemp.Length; k++) 
 		{
-			mTemp[k] = -1;
+			mTemp[k] = CONST_FALSE;
 		}
 		for (int j = 0; j < mTemp.Length; j++) 
 		{
@@ -406,9 +406,9 @@ public class MainLogic : MonoBehaviour {
 	//重置所有数据
 	private void ResetAllData()
 	{
-		mTrueNum = -1;
-		mMaxNum = -1;
-		mMinNum = -1;
+		mTrueNum = CONST_FALSE;
+		mMaxNum = CONST_FALSE;
+		mMinNum = CONST_FALSE;
 		isInGame = false;
 		hasDone = false;
 		lbTargetNum.SetNum (CONST_FALSE);
