@@ -141,12 +141,9 @@ public class MainLogic : MonoBehaviour {
 				return;
 			}
 			//设置真实值并初始化区间
-			if (currentNum > 0 && currentNum < 100) 
-			{
-				mTrueNum = currentNum;
-				mMaxNum = 100;
-				mMinNum = 0;
-			}
+			mTrueNum = currentNum;
+			mMaxNum = 100;
+			mMinNum = 0;
 			isInGame = true;
 			lbInput.SetNum (CONST_FALSE);
 			SetTilte (false);
